@@ -3,6 +3,7 @@ namespace Fensalix.Talk.Controller {
     /// Kinds of topic start conditions for the card game, the coffee minigame and recollections.
     /// </summary>
     public enum ConditionType {
+        None = -1,                      // 条件なし
         AfterLatestTopic,               // 直近のトピック終了時
 
         BoardGameStarted,               // ゲーム開始時
