@@ -38,9 +38,7 @@ namespace Fensalix.Talk.Controller
                 case ConditionType.OpponentWon:
                     return m_isOpponentWin;
                 case ConditionType.Drawn:
-                    // Drawn is answered by the player-win flag, so it is true exactly when
-                    // OpponentLost is.
-                    return m_isPlayerWin;
+                    return !m_isPlayerWin && !m_isOpponentWin;
             }
             return false;
         }
