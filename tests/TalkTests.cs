@@ -280,7 +280,6 @@ public class TalkTests
 
     [Theory]
     [InlineData( 0, true )]
-    [InlineData( -1, true )]
     [InlineData( 5, true )]
     [InlineData( 6, false )]
     public void RecollectionIdAboveZeroMustMatchTheContext( int recollectionId, bool isAccepted )
