@@ -15,12 +15,12 @@ namespace Fensalix.Talk.Controller
         private bool m_isPlayerWin;
         private bool m_isOpponentWin;
 
-        public AfterBoardGameConversationContext( int recollectionId, int personIndex, int count, bool isPlayerWin, bool isOponentWin ) : base( recollectionId )
+        public AfterBoardGameConversationContext( int recollectionId, int personIndex, int count, bool isPlayerWin, bool isOpponentWin ) : base( recollectionId )
         {
             m_PersonIndex = personIndex;
             m_Count = count;
             m_isPlayerWin = isPlayerWin;
-            m_isOpponentWin = isOponentWin;
+            m_isOpponentWin = isOpponentWin;
         }
 
         protected override bool IsAcceptedImpl( ITopicConditionElement element )
