@@ -100,7 +100,7 @@ namespace Fensalix.Talk.Controller
         }
 
         /// <summary>
-        /// Never assigned after initialisation in the shown code, so it stays true.
+        /// Never assigned after initialisation, so it stays true.
         /// </summary>
         public bool IsSilent { get; private set; } = true;
 
